@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace AddinExpress.MSO
@@ -65,6 +66,11 @@ namespace AddinExpress.MSO
             AddinBeginShutdown?.Invoke(this, EventArgs.Empty);
             AddinFinalize?.Invoke(this, EventArgs.Empty);
             HostApplication = null;
+        }
+
+        public Control CreatePropertyPage()
+        {
+            return (Control)GetType().Assembly.CreateInstance(PageType);
         }
     }
 

@@ -2,11 +2,13 @@
 // add-in calls, and a plain host that loads the registered add-ins. Usage:
 //   Host.exe register|unregister <add-in dll>   (as regasm does)
 //   Host.exe send <body> [attachment names...]
+//   Host.exe options
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using AddinExpress.MSO;
 using Microsoft.Win32;
 
@@ -72,6 +74,20 @@ namespace Outlook
             if (!cancel) activeInspector = null;
             return !cancel;
         }
+
+        public void ShowOptions()
+        {
+            var tabs = new TabControl { Dock = DockStyle.Fill };
+            foreach (var module in Addins.Where(module => module.PageType != null))
+            {
+                var page = module.CreatePropertyPage();
+                page.Dock = DockStyle.Fill;
+                tabs.TabPages.Add(new TabPage(module.PageTitle) { Controls = { page } });
+            }
+            var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            var dialog = new Form { Text = "Options", Width = 500, Height = 500, AcceptButton = ok, Controls = { tabs, ok } };
+            dialog.ShowDialog();
+        }
     }
 
     public static class Program
@@ -95,6 +111,8 @@ namespace Outlook
                 mail.Attachments.AddRange(args.Skip(2));
                 Console.WriteLine(app.Send(mail) ? "Mail sent" : "Mail cancelled");
             }
+            else if (args[0] == "options")
+                app.ShowOptions();
             app.Quit();
         }
     }

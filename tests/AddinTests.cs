@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Onlooker;
 using Xunit;
@@ -61,5 +63,20 @@ public class AddinTests : IDisposable
     public void StrToByteArrayGivesAsciiBytes()
     {
         Assert.Equal(new byte[] { 97, 98, 63 }, new AddinModule().StrToByteArray("ab\u00e9"));
+    }
+
+    [Fact]
+    public void OptionsPageEditIsSavedWhenTheAddinIsUnloaded()
+    {
+        var app = new Outlook.Application();
+        app.Start();
+        var page = app.Addins.Single().CreatePropertyPage();
+        var settings = (ApplicationSettingsBase)page.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+        settings.Reset();
+        var term = Guid.NewGuid().ToString();
+        settings["TermUser"] = term;
+        app.Quit();
+        settings.Reload();
+        Assert.Equal(term, settings["TermUser"]);
     }
 }
