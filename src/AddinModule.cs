@@ -131,17 +131,12 @@ namespace Onlooker
         {
 
             bool blnFileTerm;
-            Outlook.Inspector adxInspector;
             Outlook.MailItem adxMailItem;
             polyActivation activation;
 
             try
             {
-                // Uses the active inspector, not the item passed in the event args, so the checked
-                // item is whatever window has focus; with no open inspector the call fails and the
-                // catch lets the send proceed.
-                adxInspector = OutlookApp.ActiveInspector();
-                adxMailItem = (Outlook.MailItem)adxInspector.CurrentItem;
+                adxMailItem = (Outlook.MailItem)e.Item;
 
                 blnFileTerm = false;
                 activation = new polyActivation();

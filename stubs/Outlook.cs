@@ -16,12 +16,6 @@ namespace Outlook
 {
     public interface _Application
     {
-        Inspector ActiveInspector();
-    }
-
-    public class Inspector
-    {
-        public object CurrentItem;
     }
 
     public class MailItem
@@ -36,9 +30,6 @@ namespace Outlook
     {
         public readonly List<ADXAddinModule> Addins = new List<ADXAddinModule>();
         public event ApplicationEvents_ItemSendEventHandler ItemSend;
-        Inspector activeInspector;
-
-        public Inspector ActiveInspector() { return activeInspector; }
 
         public void Start()
         {
@@ -64,14 +55,11 @@ namespace Outlook
             Console.WriteLine("Shut down");
         }
 
-        // Opens the mail in a compose window, which becomes the active inspector, and sends it
-        // unless an ItemSend handler cancels; a sent mail's window closes.
+        // Sends the mail unless an ItemSend handler cancels.
         public bool Send(MailItem mail)
         {
-            activeInspector = new Inspector { CurrentItem = mail };
             bool cancel = false;
             ItemSend?.Invoke(mail, ref cancel);
-            if (!cancel) activeInspector = null;
             return !cancel;
         }
 
