@@ -94,20 +94,11 @@ namespace AddinExpress.MSO
         }
     }
 
+    // The host has no folders, so there are no item events to connect.
     public class ADXOutlookItemsEvents
     {
-        public ADXOlDefaultFolders? ConnectedFolder { get; private set; }
-
         public ADXOutlookItemsEvents(ADXAddinModule module) { }
-
-        public void ConnectTo(ADXOlDefaultFolders folder, bool eventsOfHiddenItems)
-        {
-            ConnectedFolder = folder;
-        }
-
-        public void RemoveConnection()
-        {
-            ConnectedFolder = null;
-        }
+        public void ConnectTo(ADXOlDefaultFolders folder, bool eventsOfHiddenItems) { }
+        public void RemoveConnection() { }
     }
 }
