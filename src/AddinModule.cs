@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -17,7 +16,6 @@ namespace Onlooker
         [System.Runtime.CompilerServices.AccessedThroughProperty("adxOutlookEvents")]
         private ADXOutlookAppEvents _adxOutlookEvents;
         private System.ComponentModel.IContainer components;
-        private static List<WeakReference> __ENCList = new List<WeakReference>();
 
         internal virtual ADXOutlookAppEvents adxOutlookEvents
         {
@@ -82,8 +80,6 @@ namespace Onlooker
             this.AddinFinalize += new ADXEvents_EventHandler(AddinModule_AddinFinalize);
             this.AddinBeginShutdown += new ADXEvents_EventHandler(AddinModule_AddinBeginShutdown);
             this.AddinStartupComplete += new ADXEvents_EventHandler(AddinModule_AddinStartupComplete);
-            lock (__ENCList)
-                __ENCList.Add(new WeakReference(this));
             // Created before InitializeComponent, but only connected in AddinStartupComplete;
             // AddinBeginShutdown releases it and sets it to null.
             this.ItemsEvents = new OutlookItemEventsClass1(this);
@@ -182,11 +178,8 @@ namespace Onlooker
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(ex);
-                Exception err = ex;
-                ProjectData.ClearProjectError();
             }
         }
 
