@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AddinExpress.MSO;
 using Onlooker.My;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 namespace Onlooker
 {
@@ -157,7 +156,7 @@ namespace Onlooker
                         if (Strings.InStr(adxMailItem.Body.ToUpper(), "INCLUDED HERE", CompareMethod.Binary) > 0 & My.MySettingsProperty.Settings.TermIncludedHere) blnFileTerm = true;
                         // An empty user term would match every body, so it is only tested when
                         // set.
-                        if (Operators.CompareString(My.MySettingsProperty.Settings.TermUser, "", false) != 0)
+                        if (!string.IsNullOrEmpty(My.MySettingsProperty.Settings.TermUser))
                         {
                             if (Strings.InStr(adxMailItem.Body.ToUpper(), My.MySettingsProperty.Settings.TermUser.ToUpper(), CompareMethod.Binary) > 0) blnFileTerm = true;
                         }
@@ -165,8 +164,7 @@ namespace Onlooker
                         // with 0 attachments is flagged and one with 1 is not.
                         if (adxMailItem.Attachments.Count <= My.MySettingsProperty.Settings.StartingAttachmentCount && blnFileTerm)
                         {
-                            object argPrompt = My.MySettingsProperty.Settings.Warning.ToString();
-                            if (Interaction.MsgBox(argPrompt, MsgBoxStyle.YesNo | MsgBoxStyle.Question) == MsgBoxResult.Yes)
+                            if (Interaction.MsgBox(My.MySettingsProperty.Settings.Warning, MsgBoxStyle.YesNo | MsgBoxStyle.Question) == MsgBoxResult.Yes)
                             {
                             }
                             else
@@ -188,8 +186,7 @@ namespace Onlooker
         public byte[] StrToByteArray(string str)
         {
             // Characters outside ASCII become '?' bytes, so non-ASCII input does not round-trip.
-            System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-            return encoding.GetBytes(str);
+            return new System.Text.ASCIIEncoding().GetBytes(str);
         }
     }
 }
